@@ -27,7 +27,7 @@ namespace ThermWin
             pixPerDayY = (double) this.Height;
 
             // New calendars start with the comfort cursor.
-            SetCursor(TimeSlotType.TIME_SLOT_COMFORT);
+            SetCursor(TimeSlotType.Comfort);
 
         }
 
@@ -185,11 +185,11 @@ namespace ThermWin
         public static Cursor TimeSlotTypeToCursor(TimeSlotType timeSlotType)
         {
             switch (timeSlotType) {
-                case TimeSlotType.TIME_SLOT_ANTI_FROST:
+                case TimeSlotType.AntiFrost:
                     return CursorAntiFrost;
-                case TimeSlotType.TIME_SLOT_COMFORT:
+                case TimeSlotType.Comfort:
                     return CursorComfort;
-                case TimeSlotType.TIME_SLOT_REST:
+                case TimeSlotType.Rest:
                     return CursorRest;
             }
             // Any other slot type gets the default cursor.

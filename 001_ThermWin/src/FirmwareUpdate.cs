@@ -8,7 +8,7 @@ namespace ThermWin
 	class FirmwareUpdate
 	{
 		private const string ProductName = "ICY3825TT";
-		private const string homeurl = "http://www.thermostat-vendor.example/";
+		private static string homeurl { get { return Properties.Settings.Default.HomeUrl; } }
 
         private static FirmwareImage image = new FirmwareImage();
         public static FirmwareImage FirmwareImage

@@ -55,7 +55,7 @@ namespace ThermWin
 
 			this.calendarControl.NumberOfDays = 1;
 
-			this.SetTimeSlotType(TimeSlotType.CalendarConfort);
+			this.SetTimeSlotType(TimeSlotType.Comfort);
 
 			this.combo_keuzeKlok.Cursor = Cursors.Default;
             this.setDpiXScale(dpiScale);

@@ -330,7 +330,7 @@ namespace ThermWin
         public override void OnDataReceived(ThermDataReceivedEventArgs args)
         {
             
-            if (args.command == BootLoaderCommands.SecretBootpageReadTime || args.command == BootLoaderCommands.Connectcmd)
+            if (args.command == BootLoaderCommands.GET_BLID || args.command == BootLoaderCommands.GET_BLID2)
             {
                 this.UseWaitCursor = false;
                 this.Focus();
@@ -340,7 +340,7 @@ namespace ThermWin
                 UpdateFields();
             }
 
-            if (args.command == BootLoaderCommands.Get_Eeprom)
+            if (args.command == BootLoaderCommands.GET_EEPROM)
             {
                 if (LogImage.LoggingLoaded())
                 {
@@ -405,7 +405,7 @@ namespace ThermWin
         {
             // Only time and date are refreshed here, again from the PC clock; the clock and news
             // fields keep their last values.
-            if (args.command == BootLoaderCommands.SecretBootpageWriteProgFrequency || args.command == BootLoaderCommands.SecretBootpageSetProc)
+            if (args.command == BootLoaderCommands.PROGRAM_DEVICE || args.command == BootLoaderCommands.WRITE_DATA)
             {
                 DateTime rtc = System.DateTime.Now;
                 this.field_Time.Text = rtc.ToShortTimeString();

@@ -41,11 +41,11 @@ namespace ThermWin
         {
             switch (periodType)
             {
-                case TimeSlotType.AntivorstMode:
+                case TimeSlotType.AntiFrost:
                     return Properties.Resources.stip_antivorst;
-                case TimeSlotType.ComfortMode:
+                case TimeSlotType.Comfort:
                     return Properties.Resources.stip_comfort;
-                case TimeSlotType.RustMode:
+                case TimeSlotType.Rest:
                     return Properties.Resources.stip_rust;
                 default:
                     // Any other period type falls back to the frost-protection image.

@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace ThermWin
@@ -27,6 +28,29 @@ namespace ThermWin
 
         #region Protected methods
 
+        /// <summary>
+        /// Registers the window for notifications of HID interfaces, without which Windows sends
+        /// it no DEVICE_ARRIVED for the thermostat.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            Win32Declarations.DeviceBroadcastInterface oInterfaceIn = new Win32Declarations.DeviceBroadcastInterface();
+            oInterfaceIn.Size = Marshal.SizeOf(oInterfaceIn);
+            oInterfaceIn.DeviceType = Win32Declarations.DBT_DEVTYP_DEVICEINTERFACE;
+            Win32Declarations.HidD_GetHidGuid(out oInterfaceIn.ClassGuid);
+            m_hUsbEventHandle = Win32Declarations.RegisterDeviceNotification(Handle, oInterfaceIn, Win32Declarations.DEVICE_NOTIFY_WINDOW_HANDLE);
+        }
+
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            if (m_hUsbEventHandle != IntPtr.Zero)
+            {
+                Win32Declarations.UnregisterDeviceNotification(m_hUsbEventHandle);
+                m_hUsbEventHandle = IntPtr.Zero;
+            }
+            base.OnHandleDestroyed(e);
+        }
 
         /// <summary>
         /// Intercept notifications to USB device changes, and notify the application
@@ -77,6 +101,9 @@ namespace ThermWin
         #region Private methods
 
         #endregion
+
+        // Handle of the device notification registration
+        private IntPtr m_hUsbEventHandle = IntPtr.Zero;
 
     }
 }

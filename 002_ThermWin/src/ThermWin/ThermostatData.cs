@@ -118,12 +118,11 @@ namespace ThermWin
 
 		static bool usingDayClock = false;
 		/// <summary>
-		/// The getter always returns false, while CalendarToBytes and BytesToCalendar read and set
-		/// the field directly.
+		/// CalendarToBytes and BytesToCalendar read and set the field directly.
 		/// </summary>
 		public static bool UsingDayClock
 		{
-			get { return false; }
+			get { return usingDayClock; }
 			set
 			{
 				// Switching between day and week schedule discards all entries, because the two
