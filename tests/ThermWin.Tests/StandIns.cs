@@ -64,6 +64,7 @@ namespace ThermWin.Tests
             ThermostatData.MustUpdateFirmware = false;
             ThermostatData.News = "";
             LogImage.Init();
+            Properties.Settings.Default.AutoUpdate = false;
             MainForm form = new MainForm(icytest);
             form.Show();
             if (form.ThermDevice != null)
