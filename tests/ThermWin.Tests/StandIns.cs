@@ -60,6 +60,7 @@ namespace ThermWin.Tests
         public static MainForm StartProgram(bool icytest = false)
         {
             ThermostatData.Init();
+            ThermostatData.UsingDayClock = false;
             ThermostatData.FirmwareImage = new FirmwareImage();
             ThermostatData.MustUpdateFirmware = false;
             ThermostatData.News = "";
