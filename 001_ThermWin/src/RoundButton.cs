@@ -9,11 +9,6 @@ namespace ThermWin
     /// </summary>
     public class RoundButton : Button
     {
-        public RoundButton()
-            : base()
-        {
-        }
-
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
