@@ -95,6 +95,8 @@ namespace StandIns
 
             Thermostat thermostat = new Thermostat(reportLength, firmware, eepromFile);
             TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+            // A restart, which is plugging in again, must not wait for the old connections.
+            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             Console.WriteLine("thermostat stand-in on 127.0.0.1:" + port + ", reports of " + reportLength
                 + " bytes, firmware version " + firmware);

@@ -53,6 +53,8 @@ typedef struct connection {
     int fd;
     int refs;
     int hasReader, hasWriter;
+    /* A synchronous handle on Windows completes one write before the next begins. */
+    pthread_mutex_t writeLock;
     uint16_t vid, pid, reportLength;
     struct connection *next;
 } connection;
@@ -225,6 +227,7 @@ void *CreateFileW(const uint16_t *name, uint32_t access, uint32_t share, void *s
             errno = ERROR_FILE_NOT_FOUND;
             return (void *)-1;
         }
+        pthread_mutex_init(&c->writeLock, NULL);
         c->next = connections;
         connections = c;
     }
@@ -271,13 +274,17 @@ int WriteFile(void *handle, const uint8_t *buffer, uint32_t toWrite, uint32_t *w
         errno = ERROR_INVALID_HANDLE;
         return 0;
     }
+    pthread_mutex_lock(&c->writeLock);
     while (sent < toWrite) {
         ssize_t n = send(c->fd, buffer + sent, toWrite - sent, MSG_NOSIGNAL);
-        if (n <= 0) {
-            errno = ERROR_DEVICE_NOT_CONNECTED;
-            return 0;
-        }
+        if (n <= 0)
+            break;
         sent += (uint32_t)n;
+    }
+    pthread_mutex_unlock(&c->writeLock);
+    if (sent < toWrite) {
+        errno = ERROR_DEVICE_NOT_CONNECTED;
+        return 0;
     }
     if (written)
         *written = sent;
@@ -302,6 +309,7 @@ int CloseHandle(void *handle)
         while (*p != c)
             p = &(*p)->next;
         *p = c->next;
+        pthread_mutex_destroy(&c->writeLock);
         free(c);
     }
     pthread_mutex_unlock(&connectionsLock);

@@ -92,16 +92,28 @@ namespace ThermWin.Tests
 
         /// <summary>
         /// Drags with the real pointer, as a user does, while this thread pumps the messages.
+        /// Mono's X11 drag and drop now and then misses a drop that the pointer makes; the drag
+        /// is then made again, as a user would.
         /// </summary>
-        static void Drag(Control from, Point to)
+        static void Drag(Control from, Point to, Func<bool> dropped)
         {
-            Point start = from.PointToScreen(new Point(from.Width / 2, from.Height / 2));
-            string steps = string.Join(" ", Enumerable.Range(1, 8).Select(i => string.Format("mousemove {0} {1} sleep 0.05",
-                start.X + (to.X - start.X) * i / 8, start.Y + (to.Y - start.Y) * i / 8)));
-            System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start("xdotool",
-                string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 {2} sleep 0.2 mouseup 1", start.X, start.Y, steps));
-            StandIns.WaitFor(() => xdotool.HasExited, "the drag");
-            StandIns.WaitFor(() => from.Visible || from.Parent == null, "the drop");
+            for (int attempt = 0; attempt < 3 && !dropped(); attempt++)
+            {
+                Point start = from.PointToScreen(new Point(from.Width / 2, from.Height / 2));
+                string steps = string.Join(" ", Enumerable.Range(1, 8).Select(i => string.Format("mousemove {0} {1} sleep 0.05",
+                    start.X + (to.X - start.X) * i / 8, start.Y + (to.Y - start.Y) * i / 8)));
+                System.Diagnostics.Process xdotool = System.Diagnostics.Process.Start("xdotool",
+                    string.Format("mousemove {0} {1} sleep 0.2 mousedown 1 sleep 0.2 {2} sleep 0.2 mousemove {3} {4} sleep 0.3 mousemove {5} {6} sleep 0.3 mouseup 1",
+                        start.X, start.Y, steps, to.X + 1, to.Y, to.X, to.Y));
+                StandIns.WaitFor(() => xdotool.HasExited, "the drag");
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                while (!dropped() && watch.ElapsedMilliseconds < 2000)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            Assert.True(dropped(), "the drop");
         }
 
         static void ClickCalendar(ScreenControl screen, int day, int minutes)
@@ -134,8 +146,11 @@ namespace ThermWin.Tests
                     Assert.Equal("27", ((LinkLabel)StandIns.Get(screen, "field_remaining")).Text);
 
                     ClockCalendarControl calendar = (ClockCalendarControl)StandIns.Get(screen, "calendarControl");
-                    Drag(Marker(screen, 2 * 1440 + 22 * 60), calendar.PointToScreen(new Point(calendar.MinutesToPixelsX(9 * 60), calendar.Height * 4 / 7 + 10)));
-                    Drag(Marker(screen, 6 * 1440 + 12 * 60), ((Control)StandIns.Get(screen, "trashCanControl")).PointToScreen(new Point(30, 30)));
+                    TimeSlotControl moved = Marker(screen, 2 * 1440 + 22 * 60);
+                    Drag(moved, calendar.PointToScreen(new Point(calendar.MinutesToPixelsX(9 * 60), calendar.Height * 4 / 7 + 10)),
+                        () => moved.Visible && moved.CalendarItem.Day == 4);
+                    TimeSlotControl deleted = Marker(screen, 6 * 1440 + 12 * 60);
+                    Drag(deleted, ((Control)StandIns.Get(screen, "trashCanControl")).PointToScreen(new Point(30, 30)), () => deleted.Parent == null);
                     Assert.Equal("28", ((LinkLabel)StandIns.Get(screen, "field_remaining")).Text);
                     form.SaveSettings();
                 }
