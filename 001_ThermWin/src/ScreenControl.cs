@@ -271,7 +271,7 @@ namespace ThermWin
       }
       #endregion
 
-      private Color highlightColor = ColorTranslator.FromHtml("#E60166");
+      protected Color highlightColor = ColorTranslator.FromHtml("#E60166");
       private Color inactiveColor = Color.Black;
       protected Color textColor = Color.Black;
       private Color buttonTextColor = Color.White;

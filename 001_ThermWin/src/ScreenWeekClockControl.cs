@@ -181,10 +181,9 @@ namespace ThermWin
 		/// </summary>
 		private void UpdateTimeSlotLabels()
 		{
-			Color highlight = ColorTranslator.FromHtml("#E60166");
-			this.labelComfort.ForeColor = this.timeSlotType == TimeSlotType.Comfort ? highlight : this.textColor;
-			this.labelRest.ForeColor = this.timeSlotType == TimeSlotType.Rest ? highlight : this.textColor;
-			this.labelAntiFrost.ForeColor = this.timeSlotType == TimeSlotType.AntiFrost ? highlight : this.textColor;
+			this.labelComfort.ForeColor = this.timeSlotType == TimeSlotType.Comfort ? this.highlightColor : this.textColor;
+			this.labelRest.ForeColor = this.timeSlotType == TimeSlotType.Rest ? this.highlightColor : this.textColor;
+			this.labelAntiFrost.ForeColor = this.timeSlotType == TimeSlotType.AntiFrost ? this.highlightColor : this.textColor;
 		}
 
 		private void labelComfort_Click(object sender, EventArgs e)
