@@ -1,5 +1,6 @@
-// Shared by the thermostat and update-server stand-ins (stubs/): the CRC that the thermostat
-// stand-in reports over its application flash, and that an image stores in its bytes 2..3.
+// Part of the thermostat stand-in (stubs/): the CRC that it reports over its application flash,
+// and that an image stores in its bytes 2..3; the update server stand-in's images carry one
+// computed the same way.
 namespace StandIns
 {
     public static class FlashCrc
