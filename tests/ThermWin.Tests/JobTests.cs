@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -51,17 +52,26 @@ namespace ThermWin.Tests
             using (StandIns.Thermostat())
             using (MainForm form = StandIns.StartProgram())
             {
+                ExeConfigurationFileMap files = StandIns.ProgramSettingsFiles();
                 ScreenControl screen = StandIns.Screen(form);
                 ((CheckBox)StandIns.Get(screen, "cbAutomatischUpdate")).Checked = true;
                 Label news = (Label)StandIns.Get(screen, "label_news");
                 Assert.True(news.Visible);
                 Assert.Equal(File.ReadAllText(Path.Combine(StandIns.Root, "stubs/UpdateServer/news/nl.txt")), news.Text);
-                Properties.Settings.Default.Reload();
-                Assert.True(Properties.Settings.Default.AutoUpdate);
+                Assert.Equal("True", SavedAutoUpdate(files));
                 ((CheckBox)StandIns.Get(screen, "cbAutomatischUpdate")).Checked = false;
-                Properties.Settings.Default.Reload();
-                Assert.False(Properties.Settings.Default.AutoUpdate);
+                Assert.Equal("False", SavedAutoUpdate(files));
             }
+        }
+
+        /// <summary>
+        /// AutoUpdate as the next start reads it: the saved user settings over the defaults.
+        /// </summary>
+        static string SavedAutoUpdate(ExeConfigurationFileMap files)
+        {
+            Configuration config = ConfigurationManager.OpenMappedExeConfiguration(files, ConfigurationUserLevel.PerUserRoamingAndLocal);
+            ClientSettingsSection section = (ClientSettingsSection)config.GetSection("userSettings/ThermWin.Properties.Settings");
+            return section.Settings.Get("AutoUpdate").Value.ValueXml.InnerText;
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
@@ -55,10 +56,25 @@ namespace ThermWin.Tests
         }
 
         /// <summary>
+        /// The files of the settings as the program has them under Mono: its settings provider
+        /// takes the exe-level defaults from the entry assembly's config. The test host has no entry
+        /// assembly, so the provider is given the config that the tests run with, the program's own.
+        /// </summary>
+        public static ExeConfigurationFileMap ProgramSettingsFiles()
+        {
+            object provider = Get(Properties.Settings.Default.Providers["LocalFileSettingsProvider"], "impl");
+            Call(provider, "CreateExeMap");
+            ExeConfigurationFileMap files = (ExeConfigurationFileMap)Get(provider, "exeMapCurrent");
+            files.ExeConfigFilename = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+            return files;
+        }
+
+        /// <summary>
         /// A fresh program: the thermostat data of the last one cleared, the form shown.
         /// </summary>
         public static MainForm StartProgram(bool icytest = false)
         {
+            ProgramSettingsFiles();
             ThermostatData.Init();
             ThermostatData.UsingDayClock = false;
             ThermostatData.FirmwareImage = new FirmwareImage();
