@@ -9,6 +9,12 @@
  * exactly that long, both ways. The device is listed while the stand-in answers, and reads fail
  * with ERROR_DEVICE_NOT_CONNECTED once it has gone. Win32 errors go out through errno, which Mono
  * reads for SetLastError.
+ *
+ * Plugging in: RegisterDeviceNotificationW watches for the stand-in to appear and then posts
+ * WM_DEVICECHANGE/DBT_DEVICEARRIVAL to the registered window through the X server (DISPLAY).
+ *
+ * Not stood in: user32's LoadCursorFromFileW, which CursorFactory imports; Mono finds no such
+ * function here, so the clock screens show the default cursor.
  */
 #include <arpa/inet.h>
 #include <errno.h>
@@ -20,6 +26,7 @@
 #include <string.h>
 #include <sys/socket.h>
 #include <unistd.h>
+#include <X11/Xlib.h>
 
 #define ERROR_FILE_NOT_FOUND 2
 #define ERROR_INVALID_HANDLE 6
@@ -316,15 +323,78 @@ int CloseHandle(void *handle)
     return 1;
 }
 
-/* ---- user32.dll: no device notifications reach a window here, so registering does nothing ---- */
+/* ---- user32.dll: device notifications ----
+ * Registering keeps the recipient window and watches, with the same connect that
+ * SetupDiGetClassDevsW uses, whether the thermostat stand-in can be reached. Each change from
+ * absent to present posts WM_DEVICECHANGE with DBT_DEVICEARRIVAL to the window, as the X
+ * ClientMessage (atom _SWF_PostMessageAtom: handle, message, wParam, lParam) through which Mono's
+ * WinForms posts a message; the recipient, Form.Handle, is an X window id. The state at
+ * registration is the start, so a thermostat that is already there brings nothing.
+ * Unregistering stops the watching. */
+
+#define WM_DEVICECHANGE 0x0219
+#define DBT_DEVICEARRIVAL 0x8000
+
+typedef struct {
+    Window window;
+    int present;
+    volatile int stop;
+    pthread_t watcher;
+} notification;
+
+static int standin_present(void)
+{
+    uint16_t vid, pid, reportLength;
+    int fd = connect_standin(&vid, &pid, &reportLength);
+    if (fd < 0)
+        return 0;
+    close(fd);
+    return 1;
+}
+
+static void *watch_standin(void *arg)
+{
+    notification *n = arg;
+    Display *display = XOpenDisplay(NULL);
+    if (display == NULL)
+        return NULL;
+    while (!n->stop) {
+        usleep(200000);
+        int present = standin_present();
+        if (present && !n->present) {
+            XEvent event;
+            memset(&event, 0, sizeof event);
+            event.xclient.type = ClientMessage;
+            event.xclient.window = n->window;
+            event.xclient.message_type = XInternAtom(display, "_SWF_PostMessageAtom", False);
+            event.xclient.format = 32;
+            event.xclient.data.l[0] = (long)n->window;
+            event.xclient.data.l[1] = WM_DEVICECHANGE;
+            event.xclient.data.l[2] = DBT_DEVICEARRIVAL;
+            event.xclient.data.l[3] = 0;
+            XSendEvent(display, n->window, False, NoEventMask, &event);
+            XFlush(display);
+        }
+        n->present = present;
+    }
+    XCloseDisplay(display);
+    return NULL;
+}
 
 void *RegisterDeviceNotificationW(void *recipient, void *filter, uint32_t flags)
 {
-    return malloc(1);
+    notification *n = calloc(1, sizeof *n);
+    n->window = (Window)recipient;
+    n->present = standin_present();
+    pthread_create(&n->watcher, NULL, watch_standin, n);
+    return n;
 }
 
 int UnregisterDeviceNotification(void *handle)
 {
-    free(handle);
+    notification *n = handle;
+    n->stop = 1;
+    pthread_join(n->watcher, NULL);
+    free(n);
     return 1;
 }

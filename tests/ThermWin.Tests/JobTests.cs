@@ -279,11 +279,8 @@ namespace ThermWin.Tests
 
                 using (StandIns.Thermostat())
                 {
-                    Message arrived = Message.Create(form.Handle, Win32Declarations.WM_DEVICECHANGE, new IntPtr(Win32Declarations.DEVICE_ARRIVED), IntPtr.Zero);
-                    StandIns.Call(form, "WndProc", arrived);
-                    StandIns.WaitFor(() => !ThermostatData.StartingUp, "the thermostat to be read");
+                    StandIns.WaitFor(() => form.ThermDevice != null && !ThermostatData.StartingUp, "the thermostat to be read");
                     Assert.Equal(Screens.Overview, form.ActiveScreen);
-                    Assert.NotNull(form.ThermDevice);
                 }
             }
         }
