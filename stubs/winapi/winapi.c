@@ -10,8 +10,9 @@
  * with ERROR_DEVICE_NOT_CONNECTED once it has gone. Win32 errors go out through errno, which Mono
  * reads for SetLastError.
  *
- * Plugging in: RegisterDeviceNotificationW watches for the stand-in to appear and then posts
- * WM_DEVICECHANGE/DBT_DEVICEARRIVAL to the registered window through the X server (DISPLAY).
+ * Plugging in: RegisterDeviceNotificationW watches for the stand-in to appear, however soon after
+ * it went, and then posts WM_DEVICECHANGE/DBT_DEVICEARRIVAL to the registered window through the
+ * X server (DISPLAY), over an xcb connection of its own that shares no state with Mono's Xlib.
  *
  * Not stood in: user32's LoadCursorFromFileW, which CursorFactory imports; Mono finds no such
  * function here, so the clock screens show the default cursor.
@@ -19,6 +20,7 @@
 #include <arpa/inet.h>
 #include <errno.h>
 #include <netinet/in.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -26,7 +28,7 @@
 #include <string.h>
 #include <sys/socket.h>
 #include <unistd.h>
-#include <X11/Xlib.h>
+#include <xcb/xcb.h>
 
 #define ERROR_FILE_NOT_FOUND 2
 #define ERROR_INVALID_HANDLE 6
@@ -325,67 +327,77 @@ int CloseHandle(void *handle)
 
 /* ---- user32.dll: device notifications ----
  * Registering keeps the recipient window and watches, with the same connect that
- * SetupDiGetClassDevsW uses, whether the thermostat stand-in can be reached. Each change from
- * absent to present posts WM_DEVICECHANGE with DBT_DEVICEARRIVAL to the window, as the X
- * ClientMessage (atom _SWF_PostMessageAtom: handle, message, wParam, lParam) through which Mono's
- * WinForms posts a message; the recipient, Form.Handle, is an X window id. The state at
- * registration is the start, so a thermostat that is already there brings nothing.
- * Unregistering stops the watching. */
+ * SetupDiGetClassDevsW uses, whether the thermostat stand-in can be reached: while it is there the
+ * watcher holds a connection of its own, whose closing is the unplugging, so a stand-in started
+ * again at once still counts as plugged in again. Each change from absent to present posts
+ * WM_DEVICECHANGE with DBT_DEVICEARRIVAL to the window, as the X ClientMessage (atom
+ * _SWF_PostMessageAtom: handle, message, wParam, lParam) through which Mono's WinForms posts a
+ * message; the recipient, Form.Handle, is an X window id. The state at registration is the start,
+ * so a thermostat that is already there brings nothing. Unregistering stops the watching. */
 
 #define WM_DEVICECHANGE 0x0219
 #define DBT_DEVICEARRIVAL 0x8000
 
 typedef struct {
-    Window window;
-    int present;
+    xcb_window_t window;
+    int fd; /* the held connection while the stand-in is there, else -1 */
     volatile int stop;
     pthread_t watcher;
 } notification;
 
-static int standin_present(void)
+static int standin_connection(void)
 {
     uint16_t vid, pid, reportLength;
-    int fd = connect_standin(&vid, &pid, &reportLength);
-    if (fd < 0)
-        return 0;
-    close(fd);
-    return 1;
+    return connect_standin(&vid, &pid, &reportLength);
 }
 
 static void *watch_standin(void *arg)
 {
     notification *n = arg;
-    Display *display = XOpenDisplay(NULL);
-    if (display == NULL)
+    xcb_connection_t *x = xcb_connect(NULL, NULL);
+    if (xcb_connection_has_error(x)) {
+        xcb_disconnect(x);
         return NULL;
-    while (!n->stop) {
-        usleep(200000);
-        int present = standin_present();
-        if (present && !n->present) {
-            XEvent event;
-            memset(&event, 0, sizeof event);
-            event.xclient.type = ClientMessage;
-            event.xclient.window = n->window;
-            event.xclient.message_type = XInternAtom(display, "_SWF_PostMessageAtom", False);
-            event.xclient.format = 32;
-            event.xclient.data.l[0] = (long)n->window;
-            event.xclient.data.l[1] = WM_DEVICECHANGE;
-            event.xclient.data.l[2] = DBT_DEVICEARRIVAL;
-            event.xclient.data.l[3] = 0;
-            XSendEvent(display, n->window, False, NoEventMask, &event);
-            XFlush(display);
-        }
-        n->present = present;
     }
-    XCloseDisplay(display);
+    while (!n->stop) {
+        if (n->fd >= 0) {
+            struct pollfd watched = { n->fd, POLLIN, 0 };
+            char byte;
+            if (poll(&watched, 1, 200) > 0 && recv(n->fd, &byte, 1, 0) <= 0) {
+                close(n->fd);
+                n->fd = -1;
+            }
+            continue;
+        }
+        usleep(200000);
+        n->fd = standin_connection();
+        if (n->fd >= 0) {
+            const char *name = "_SWF_PostMessageAtom";
+            xcb_intern_atom_reply_t *atom =
+                xcb_intern_atom_reply(x, xcb_intern_atom(x, 0, strlen(name), name), NULL);
+            xcb_client_message_event_t event;
+            memset(&event, 0, sizeof event);
+            event.response_type = XCB_CLIENT_MESSAGE;
+            event.format = 32;
+            event.window = n->window;
+            event.type = atom ? atom->atom : XCB_ATOM_NONE;
+            event.data.data32[0] = n->window;
+            event.data.data32[1] = WM_DEVICECHANGE;
+            event.data.data32[2] = DBT_DEVICEARRIVAL;
+            xcb_send_event(x, 0, n->window, XCB_EVENT_MASK_NO_EVENT, (const char *)&event);
+            xcb_flush(x);
+            free(atom);
+        }
+    }
+    xcb_disconnect(x);
     return NULL;
 }
 
 void *RegisterDeviceNotificationW(void *recipient, void *filter, uint32_t flags)
 {
     notification *n = calloc(1, sizeof *n);
-    n->window = (Window)recipient;
-    n->present = standin_present();
+    n->window = (xcb_window_t)(uintptr_t)recipient;
+    n->fd = standin_connection();
     pthread_create(&n->watcher, NULL, watch_standin, n);
     return n;
 }
@@ -395,6 +407,8 @@ int UnregisterDeviceNotification(void *handle)
     notification *n = handle;
     n->stop = 1;
     pthread_join(n->watcher, NULL);
+    if (n->fd >= 0)
+        close(n->fd);
     free(n);
     return 1;
 }

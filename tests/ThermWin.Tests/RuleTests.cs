@@ -194,6 +194,7 @@ namespace ThermWin.Tests
                 context.Response.Close();
             });
             server.Start();
+            StandIns.ProgramSettingsFiles();
             Properties.Settings.Default["HomeUrl"] = "http://127.0.0.1:38252/";
             try
             {

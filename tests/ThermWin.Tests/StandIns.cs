@@ -37,6 +37,7 @@ namespace ThermWin.Tests
 
         public static StandIn UpdateServer()
         {
+            ProgramSettingsFiles();
             Properties.Settings.Default["HomeUrl"] = UpdateUrl;
             return new StandIn("stubs/UpdateServer/bin/Debug/net48/UpdateServer.exe", new string[0]);
         }
@@ -58,7 +59,8 @@ namespace ThermWin.Tests
         /// <summary>
         /// The files of the settings as the program has them under Mono: its settings provider
         /// takes the exe-level defaults from the entry assembly's config. The test host has no entry
-        /// assembly, so the provider is given the config that the tests run with, the program's own.
+        /// assembly, so the provider is given the config that the tests run with, the program's own,
+        /// before the settings are first read: without it the user.config of an earlier run is refused.
         /// </summary>
         public static ExeConfigurationFileMap ProgramSettingsFiles()
         {
