@@ -335,14 +335,15 @@ namespace ThermWin
         }
 
         /// <summary>
-        /// write parameters and calendar to thermostat
+        /// write parameters and calendar to thermostat; returns whether they reached it
         /// </summary>
-        public void SaveSettings()
+        public bool SaveSettings()
         {
             // Ensure data is written to thermostat before application exits
             if (m_thermDevice != null && !m_thermDevice.IsFlashingNewFirmware) {
-                m_thermDevice.WriteParametersAndCalendar();
+                return m_thermDevice.WriteParametersAndCalendar();
             }
+            return false;
         }
 
     }

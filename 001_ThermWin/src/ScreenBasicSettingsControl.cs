@@ -969,6 +969,8 @@ namespace ThermWin
             {
                 field_CT.Value = field_MT.Value;
             }
+            // RT should <= CT
+            if (field_RT.Value > field_CT.Value) field_RT.Value = field_CT.Value;
         }
 
         private void cbInschakelenOpBeweging_CheckedChanged(object sender, EventArgs e)
@@ -978,7 +980,8 @@ namespace ThermWin
 
         private void button_SaveSettings_Click(object sender, EventArgs e)
         {
-            MessageBox.Show("Wijzigingen zijn opgeslagen.");
+            if (settingsSaved)
+                MessageBox.Show("Wijzigingen zijn opgeslagen.");
 
         }
 

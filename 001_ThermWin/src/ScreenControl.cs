@@ -276,6 +276,9 @@ namespace ThermWin
       protected Color textColor = Color.Black;
       private Color buttonTextColor = Color.White;
       private Cursor previousCursor = Cursors.Default;
+      // Whether the last 'Wijzigingen opslaan' reached the thermostat; read by the screens' own
+      // handlers, which run after the one here.
+      protected bool settingsSaved;
 
       /// <summary>
       /// The default of 1 leaves every font size unchanged.
@@ -471,11 +474,14 @@ namespace ThermWin
       private void button_SaveSettings_Click(object sender, EventArgs e)
       {
          // The cursor is saved before it becomes the wait cursor, so the timer tick can put it
-         // back.
-         previousCursor = Cursor;
+         // back; a second click before that tick keeps the cursor saved by the first.
+         if (!this.timer_1sec.Enabled)
+            previousCursor = Cursor;
          Cursor = Cursors.WaitCursor;
          MainForm mainForm = (MainForm)this.ParentForm;
-         mainForm.SaveSettings();
+         settingsSaved = mainForm.SaveSettings();
+         if (!settingsSaved)
+            MessageBox.Show("Wijzigingen zijn niet opgeslagen.");
          // The wait cursor goes away when the one-second timer fires, not when saving finishes.
          this.timer_1sec.Start();
       }

@@ -187,10 +187,21 @@ namespace ThermWin
             label_message.Text = "De thermostaat wordt verbeterd. Koppel hem niet los.";
             label_message.Refresh();
 
+            FirmwareImage currentImage = ThermostatData.FirmwareImage;
             ThermostatData.FirmwareImage = FirmwareUpdate.FirmwareImage;
             device.SendCommand_UnlockConfig(true);
-            device.WriteNewFirmware();
+            bool flashed = device.WriteNewFirmware();
             device.SendCommand_UnlockConfig(false);
+            if (!flashed)
+            {
+                // The identity read from the thermostat stays, and a new try asks the server
+                // with it.
+                ThermostatData.FirmwareImage = currentImage;
+                Cursor = Cursors.Default;
+                label_message.Text = "Het verbeteren van de thermostaat is mislukt.";
+                button_update.Visible = true;
+                return;
+            }
 
             // The thermostat is identified again; then its parameters are read and written back,
             // which the GET_BLID2 handler starts by itself and OnDataReceived starts after

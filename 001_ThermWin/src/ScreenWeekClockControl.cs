@@ -105,6 +105,9 @@ namespace ThermWin
 				foreach (Control control in foundControls)
 				{
 					this.Controls.Remove(control);
+					// The marker being dragged is still used when the drag ends.
+					if (control != this.itemBeingDragged)
+						control.Dispose();
 				}
 				this.AddTimeSlotControl(calenderItem);
 			}

@@ -77,7 +77,7 @@ namespace ThermWin.Tests
         [Fact]
         public void BasicSettingsAreSavedToTheThermostat()
         {
-            using (StandIns.Thermostat())
+            using (StandIn thermostat = StandIns.Thermostat())
             {
                 using (MainForm form = StandIns.StartProgram())
                 {
@@ -96,6 +96,13 @@ namespace ThermWin.Tests
                     Assert.Equal(21.5M, p.ComfortTemp);
                     Assert.Equal(Parameters.HEATERON_VLOERVERWARMING, p.HeaterOnMin);
                     Assert.True(p.SwitchOnPIR);
+                    Assert.True(form.SaveSettings());
+
+                    // A thermostat unplugged before the removal is handled fails the write.
+                    thermostat.Dispose();
+                    System.Threading.Thread.Sleep(500);
+                    Assert.False(form.SaveSettings());
+                    StandIns.WaitFor(() => form.ActiveScreen == Screens.NoDevice, "the not-connected screen");
                 }
             }
         }
@@ -236,6 +243,14 @@ namespace ThermWin.Tests
                 Assert.Contains("UNLOCK_CONFIG locked", thermostat.Lines);
                 Assert.Contains(thermostat.Lines, l => l.Contains("firmware version 2, language 31, stored CRC 0xFCCD, calculated CRC 0xFCCD"));
                 Assert.Equal(20.0M, ThermostatData.Parameters.ComfortTemp);
+
+                // A thermostat unplugged before the removal is handled fails the flash, and says so.
+                thermostat.Dispose();
+                System.Threading.Thread.Sleep(500);
+                StandIns.Call(screen, "button_update_Click", update, EventArgs.Empty);
+                Assert.Equal("Het verbeteren van de thermostaat is mislukt.", message.Text);
+                Assert.True(update.Visible);
+                StandIns.WaitFor(() => form.ActiveScreen == Screens.NoDevice, "the not-connected screen");
             }
         }
 

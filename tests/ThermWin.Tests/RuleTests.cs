@@ -25,9 +25,15 @@ namespace ThermWin.Tests
             p.MaxTemp = 28.0M;
             p.ComfortTime = 9;
             p.SwitchOnPIR = true;
+            // Past the first working firmware version the deactivation hours are byte 12, which
+            // the checksum covers.
+            ThermostatData.FirmwareImage = new FirmwareImage();
+            p.WeekClockDeactHours = 72;
             ThermostatData.ParametersToBytes();
-            ThermostatData.CalendarToBytes();
             byte[] bytes = ThermostatData.ParameterBytes;
+            Assert.Equal(72, bytes[12]);
+            Assert.Equal(ThermostatData.CalculateChecksum(), bytes[0] + bytes[1] * 256);
+            ThermostatData.CalendarToBytes();
             Assert.Equal(43, bytes[20]);
             Assert.Equal(ThermostatData.CalculateChecksum(), bytes[0] + bytes[1] * 256);
 
@@ -137,6 +143,8 @@ namespace ThermWin.Tests
                 StandIns.Call(screen, "field_CT_Validating", ct, new System.ComponentModel.CancelEventArgs());
                 Assert.Equal(10, ct.Value);
                 Assert.Equal(10M, p.ComfortTemp);
+                // CT lowered below RT takes RT down with it.
+                Assert.Equal(10, rt.Value);
             }
         }
 

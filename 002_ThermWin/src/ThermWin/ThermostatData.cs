@@ -401,9 +401,8 @@ namespace ThermWin
 
 			parameterBytes[i + 0xf] = (byte)(m_parameters.ExtendedComfortTime);
 			// For the first working firmware version the deactivation hours live outside the
-			// image, so they are not in this checksum. Otherwise they are written after the
-			// checksum and are not covered by it.
-			UpdateChecksum();
+			// image, so they are not in this checksum. Otherwise they are byte 12, which the
+			// checksum covers, so it is computed after them.
 
 
 			if (ThermostatData.FirmwareImage.FirmwareVersion == FIRSTWORKINGVERSION)
@@ -414,6 +413,7 @@ namespace ThermWin
 			{
 				parameterBytes[i + 0x6] = (byte)(m_parameters.WeekClockDeactHours);
 			}
+			UpdateChecksum();
 
 		}
 

@@ -76,10 +76,13 @@ namespace ThermWin
 
 
 
-        public void WriteParametersAndCalendar()
+        /// <summary>
+        /// Returns whether every byte reached the thermostat.
+        /// </summary>
+        public bool WriteParametersAndCalendar()
         {
-            if (IsFlashingNewFirmware) return;
-            if (WriteInProgress()) return;
+            if (IsFlashingNewFirmware) return false;
+            if (WriteInProgress()) return false;
 
             ThermostatData.ParametersToBytes();
             ThermostatData.CalendarToBytes();
@@ -88,14 +91,15 @@ namespace ThermWin
             bytesToWrite = 86;
             bytesWritten = 0;
 
-            // Each pass sends one report and advances by bytesWritten; if a send writes nothing
-            // bytesWritten stays at its last value, so the loop still ends.
+            // Each pass sends one report and advances by bytesWritten; a failed send sets it to
+            // 0, which ends the loop with bytes left to write.
             do
             {
                 SendCommand_ProgramDevice();
                 bytesToWrite -= bytesWritten;
                 writeAddress += bytesWritten;
-            } while (bytesToWrite > 0);
+            } while (bytesToWrite > 0 && bytesWritten > 0);
+            bool written = bytesToWrite <= 0;
 
             // Firmware version 1 keeps the clock deactivation byte at 0x400108 outside the main
             // block, so it is written separately.
@@ -104,12 +108,14 @@ namespace ThermWin
                 writeAddress = 0x400108;
                 bytesToWrite = 1;
                 SendCommand_ProgramDevice();
+                written = written && bytesWritten > 0;
             }
 
             // Resetting writeAddress to zero is what makes WriteInProgress report false again.
             bytesToWrite = 0;
             bytesWritten = 0;
             writeAddress = 0;
+            return written;
         }
 
 
@@ -130,7 +136,7 @@ namespace ThermWin
                 SendCommand_ProgramDevice();
                 bytesToWrite -= bytesWritten;
                 writeAddress += bytesWritten;
-            } while (bytesToWrite > 0);
+            } while (bytesToWrite > 0 && bytesWritten > 0);
 
             bytesToWrite = 0;
             bytesWritten = 0;
@@ -139,9 +145,12 @@ namespace ThermWin
 
 
 
-        public void WriteNewFirmware()
+        /// <summary>
+        /// Returns whether the whole image reached the thermostat.
+        /// </summary>
+        public bool WriteNewFirmware()
         {
-            if (WriteInProgress()) return;
+            if (WriteInProgress()) return false;
             // Set for the whole flash so parameter, clock and read commands return early and do
             // not interleave with flash writes.
             IsFlashingNewFirmware = true;
@@ -157,11 +166,13 @@ namespace ThermWin
                 bytesToWrite -= bytesWritten;
                 writeAddress += bytesWritten;
             } while (bytesToWrite > 0 && bytesWritten > 0);
+            bool flashed = bytesToWrite <= 0;
 
             bytesToWrite = 0;
             bytesWritten = 0;
             writeAddress = 0;
             IsFlashingNewFirmware = false;
+            return flashed;
         }
 
         public void SendCommand_WriteFlash()
@@ -207,6 +218,7 @@ namespace ThermWin
             }
             catch (HIDDeviceException)
             {
+                bytesWritten = 0;
             }
         }
 
@@ -256,7 +268,7 @@ namespace ThermWin
             int destindex = ostr.BufferLength - tosend;
 
             // The 0x400108 write carries one byte from ParaByteCLOCK_DEACT_SET and leaves
-            // bytesWritten as it was, so callers must not loop on it.
+            // bytesWritten as it was unless the write fails, so callers must not loop on it.
             if (writeAddress != 0x400108)
             {
                 bytesWritten = 0;
@@ -277,6 +289,7 @@ namespace ThermWin
             }
             catch (HIDDeviceException)
             {
+                bytesWritten = 0;
             }
         }
 
