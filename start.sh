@@ -20,7 +20,7 @@ thermostat=$!
 mono stubs/UpdateServer/bin/Debug/net48/UpdateServer.exe --port "$update_port" &
 server=$!
 trap 'kill $thermostat $server 2>/dev/null || true' EXIT
-bin=001_ThermWin/src/bin/Debug/net48
+bin=ThermWin/bin/Debug/net48
 sed -i "s#<value>http[^<]*/</value>#<value>http://127.0.0.1:$update_port/</value>#" "$bin/ThermWin.exe.config"
 sleep 1
 cd "$bin" && mono ThermWin.exe "${args[@]}"
