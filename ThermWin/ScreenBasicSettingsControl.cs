@@ -23,17 +23,17 @@ namespace ThermWin
         private LinkLabel label_RT;
         private LinkLabel label_CP;
         private LinkLabel label_MT;
-        private LinkLabel linkLabel6;
-        private LinkLabel linkLabel7;
-        private LinkLabel linkLabel8;
-        private LinkLabel linkLabel9;
-        private LinkLabel linkLabel10;
-        private LinkLabel linkLabel11;
+        private LinkLabel unit_RT;
+        private LinkLabel unit_CT;
+        private LinkLabel unit_RP;
+        private LinkLabel unit_CP;
+        private LinkLabel unit_MT;
+        private LinkLabel unit_AT;
         private LinkLabel label_AT;
         private LinkLabel label_inschakelenOpBeweging;
         private CheckBox cbInschakelenOpBeweging;
-        private Label label1;
-        private ToolTip toolTip1;
+        private Label label_energyWarning;
+        private ToolTip toolTipEnergyWarning;
         private ComboBox cbVerwarmingsprofiel;
         private ComboBox cbLichtgevoeligheid;
         private ComboBox cbPIRgevoelighied;
@@ -66,17 +66,17 @@ namespace ThermWin
             this.label_RT = new System.Windows.Forms.LinkLabel();
             this.label_CP = new System.Windows.Forms.LinkLabel();
             this.label_MT = new System.Windows.Forms.LinkLabel();
-            this.linkLabel6 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel7 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel8 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel9 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel10 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel11 = new System.Windows.Forms.LinkLabel();
+            this.unit_RT = new System.Windows.Forms.LinkLabel();
+            this.unit_CT = new System.Windows.Forms.LinkLabel();
+            this.unit_RP = new System.Windows.Forms.LinkLabel();
+            this.unit_CP = new System.Windows.Forms.LinkLabel();
+            this.unit_MT = new System.Windows.Forms.LinkLabel();
+            this.unit_AT = new System.Windows.Forms.LinkLabel();
             this.label_AT = new System.Windows.Forms.LinkLabel();
             this.label_inschakelenOpBeweging = new System.Windows.Forms.LinkLabel();
             this.cbInschakelenOpBeweging = new System.Windows.Forms.CheckBox();
-            this.label1 = new System.Windows.Forms.Label();
-            this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
+            this.label_energyWarning = new System.Windows.Forms.Label();
+            this.toolTipEnergyWarning = new System.Windows.Forms.ToolTip(this.components);
             this.cbVerwarmingsprofiel = new System.Windows.Forms.ComboBox();
             this.cbLichtgevoeligheid = new System.Windows.Forms.ComboBox();
             this.cbPIRgevoelighied = new System.Windows.Forms.ComboBox();
@@ -336,113 +336,113 @@ namespace ThermWin
             this.label_MT.TabIndex = 6;
             this.label_MT.Text = "Maximumtemperatuur";
             //            
-            // linkLabel6            
+            // unit_RT            
             //            
-            this.linkLabel6.ActiveLinkColor = System.Drawing.Color.Black;
-            this.linkLabel6.AutoSize = true;
-            this.linkLabel6.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel6.CausesValidation = false;
-            this.linkLabel6.DisabledLinkColor = System.Drawing.Color.Black;
-            this.linkLabel6.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel6.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.linkLabel6.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel6.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel6.LinkColor = System.Drawing.Color.Black;
-            this.linkLabel6.Location = new System.Drawing.Point(773, 214);
-            this.linkLabel6.Name = "linkLabel6";
-            this.linkLabel6.Size = new System.Drawing.Size(28, 18);
-            this.linkLabel6.TabIndex = 3;
-            this.linkLabel6.Text = "°C";
+            this.unit_RT.ActiveLinkColor = System.Drawing.Color.Black;
+            this.unit_RT.AutoSize = true;
+            this.unit_RT.BackColor = System.Drawing.Color.Transparent;
+            this.unit_RT.CausesValidation = false;
+            this.unit_RT.DisabledLinkColor = System.Drawing.Color.Black;
+            this.unit_RT.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.unit_RT.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.unit_RT.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.unit_RT.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.unit_RT.LinkColor = System.Drawing.Color.Black;
+            this.unit_RT.Location = new System.Drawing.Point(773, 214);
+            this.unit_RT.Name = "unit_RT";
+            this.unit_RT.Size = new System.Drawing.Size(28, 18);
+            this.unit_RT.TabIndex = 3;
+            this.unit_RT.Text = "°C";
             //            
-            // linkLabel7            
+            // unit_CT            
             //            
-            this.linkLabel7.ActiveLinkColor = System.Drawing.Color.Black;
-            this.linkLabel7.AutoSize = true;
-            this.linkLabel7.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel7.CausesValidation = false;
-            this.linkLabel7.DisabledLinkColor = System.Drawing.Color.Black;
-            this.linkLabel7.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel7.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.linkLabel7.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel7.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel7.LinkColor = System.Drawing.Color.Black;
-            this.linkLabel7.Location = new System.Drawing.Point(773, 156);
-            this.linkLabel7.Name = "linkLabel7";
-            this.linkLabel7.Size = new System.Drawing.Size(28, 18);
-            this.linkLabel7.TabIndex = 4;
-            this.linkLabel7.Text = "°C";
+            this.unit_CT.ActiveLinkColor = System.Drawing.Color.Black;
+            this.unit_CT.AutoSize = true;
+            this.unit_CT.BackColor = System.Drawing.Color.Transparent;
+            this.unit_CT.CausesValidation = false;
+            this.unit_CT.DisabledLinkColor = System.Drawing.Color.Black;
+            this.unit_CT.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.unit_CT.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.unit_CT.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.unit_CT.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.unit_CT.LinkColor = System.Drawing.Color.Black;
+            this.unit_CT.Location = new System.Drawing.Point(773, 156);
+            this.unit_CT.Name = "unit_CT";
+            this.unit_CT.Size = new System.Drawing.Size(28, 18);
+            this.unit_CT.TabIndex = 4;
+            this.unit_CT.Text = "°C";
             //            
-            // linkLabel8            
+            // unit_RP            
             //            
-            this.linkLabel8.ActiveLinkColor = System.Drawing.Color.Black;
-            this.linkLabel8.AutoSize = true;
-            this.linkLabel8.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel8.CausesValidation = false;
-            this.linkLabel8.DisabledLinkColor = System.Drawing.Color.Black;
-            this.linkLabel8.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel8.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.linkLabel8.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel8.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel8.LinkColor = System.Drawing.Color.Black;
-            this.linkLabel8.Location = new System.Drawing.Point(774, 243);
-            this.linkLabel8.Name = "linkLabel8";
-            this.linkLabel8.Size = new System.Drawing.Size(44, 18);
-            this.linkLabel8.TabIndex = 7;
-            this.linkLabel8.Text = "uren";
+            this.unit_RP.ActiveLinkColor = System.Drawing.Color.Black;
+            this.unit_RP.AutoSize = true;
+            this.unit_RP.BackColor = System.Drawing.Color.Transparent;
+            this.unit_RP.CausesValidation = false;
+            this.unit_RP.DisabledLinkColor = System.Drawing.Color.Black;
+            this.unit_RP.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.unit_RP.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.unit_RP.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.unit_RP.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.unit_RP.LinkColor = System.Drawing.Color.Black;
+            this.unit_RP.Location = new System.Drawing.Point(774, 243);
+            this.unit_RP.Name = "unit_RP";
+            this.unit_RP.Size = new System.Drawing.Size(44, 18);
+            this.unit_RP.TabIndex = 7;
+            this.unit_RP.Text = "uren";
             //            
-            // linkLabel9            
+            // unit_CP            
             //            
-            this.linkLabel9.ActiveLinkColor = System.Drawing.Color.Black;
-            this.linkLabel9.AutoSize = true;
-            this.linkLabel9.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel9.CausesValidation = false;
-            this.linkLabel9.DisabledLinkColor = System.Drawing.Color.Black;
-            this.linkLabel9.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel9.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.linkLabel9.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel9.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel9.LinkColor = System.Drawing.Color.Black;
-            this.linkLabel9.Location = new System.Drawing.Point(773, 185);
-            this.linkLabel9.Name = "linkLabel9";
-            this.linkLabel9.Size = new System.Drawing.Size(44, 18);
-            this.linkLabel9.TabIndex = 10;
-            this.linkLabel9.Text = "min.";
+            this.unit_CP.ActiveLinkColor = System.Drawing.Color.Black;
+            this.unit_CP.AutoSize = true;
+            this.unit_CP.BackColor = System.Drawing.Color.Transparent;
+            this.unit_CP.CausesValidation = false;
+            this.unit_CP.DisabledLinkColor = System.Drawing.Color.Black;
+            this.unit_CP.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.unit_CP.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.unit_CP.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.unit_CP.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.unit_CP.LinkColor = System.Drawing.Color.Black;
+            this.unit_CP.Location = new System.Drawing.Point(773, 185);
+            this.unit_CP.Name = "unit_CP";
+            this.unit_CP.Size = new System.Drawing.Size(44, 18);
+            this.unit_CP.TabIndex = 10;
+            this.unit_CP.Text = "min.";
             //            
-            // linkLabel10            
+            // unit_MT            
             //            
-            this.linkLabel10.ActiveLinkColor = System.Drawing.Color.Black;
-            this.linkLabel10.AutoSize = true;
-            this.linkLabel10.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel10.CausesValidation = false;
-            this.linkLabel10.DisabledLinkColor = System.Drawing.Color.Black;
-            this.linkLabel10.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel10.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.linkLabel10.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel10.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel10.LinkColor = System.Drawing.Color.Black;
-            this.linkLabel10.Location = new System.Drawing.Point(773, 299);
-            this.linkLabel10.Name = "linkLabel10";
-            this.linkLabel10.Size = new System.Drawing.Size(28, 18);
-            this.linkLabel10.TabIndex = 11;
-            this.linkLabel10.Text = "°C";
+            this.unit_MT.ActiveLinkColor = System.Drawing.Color.Black;
+            this.unit_MT.AutoSize = true;
+            this.unit_MT.BackColor = System.Drawing.Color.Transparent;
+            this.unit_MT.CausesValidation = false;
+            this.unit_MT.DisabledLinkColor = System.Drawing.Color.Black;
+            this.unit_MT.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.unit_MT.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.unit_MT.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.unit_MT.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.unit_MT.LinkColor = System.Drawing.Color.Black;
+            this.unit_MT.Location = new System.Drawing.Point(773, 299);
+            this.unit_MT.Name = "unit_MT";
+            this.unit_MT.Size = new System.Drawing.Size(28, 18);
+            this.unit_MT.TabIndex = 11;
+            this.unit_MT.Text = "°C";
             //            
-            // linkLabel11            
+            // unit_AT            
             //            
-            this.linkLabel11.ActiveLinkColor = System.Drawing.Color.Black;
-            this.linkLabel11.AutoSize = true;
-            this.linkLabel11.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel11.CausesValidation = false;
-            this.linkLabel11.DisabledLinkColor = System.Drawing.Color.Black;
-            this.linkLabel11.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel11.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.linkLabel11.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel11.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel11.LinkColor = System.Drawing.Color.Black;
-            this.linkLabel11.Location = new System.Drawing.Point(773, 272);
-            this.linkLabel11.Name = "linkLabel11";
-            this.linkLabel11.Size = new System.Drawing.Size(28, 18);
-            this.linkLabel11.TabIndex = 8;
-            this.linkLabel11.Text = "°C";
+            this.unit_AT.ActiveLinkColor = System.Drawing.Color.Black;
+            this.unit_AT.AutoSize = true;
+            this.unit_AT.BackColor = System.Drawing.Color.Transparent;
+            this.unit_AT.CausesValidation = false;
+            this.unit_AT.DisabledLinkColor = System.Drawing.Color.Black;
+            this.unit_AT.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.unit_AT.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.unit_AT.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.unit_AT.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.unit_AT.LinkColor = System.Drawing.Color.Black;
+            this.unit_AT.Location = new System.Drawing.Point(773, 272);
+            this.unit_AT.Name = "unit_AT";
+            this.unit_AT.Size = new System.Drawing.Size(28, 18);
+            this.unit_AT.TabIndex = 8;
+            this.unit_AT.Text = "°C";
             //            
             // label_AT            
             //            
@@ -485,27 +485,27 @@ namespace ThermWin
             this.cbInschakelenOpBeweging.Size = new System.Drawing.Size(15, 14);
             this.cbInschakelenOpBeweging.Name = "cbInschakelenOpBeweging";
             this.cbInschakelenOpBeweging.TabIndex = 16;
-            this.toolTip1.SetToolTip(this.cbInschakelenOpBeweging, "Let op! De funktie heeft een negatieve invloed op de energiebesparing");
+            this.toolTipEnergyWarning.SetToolTip(this.cbInschakelenOpBeweging, "Let op! De funktie heeft een negatieve invloed op de energiebesparing");
             this.cbInschakelenOpBeweging.UseVisualStyleBackColor = true;
             this.cbInschakelenOpBeweging.CheckedChanged += new System.EventHandler(this.cbInschakelenOpBeweging_CheckedChanged);
             //
-            // label1
+            // label_energyWarning
             //            
-            this.label1.AutoSize = true;
-            this.label1.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = System.Drawing.Color.Red;
-            this.label1.Location = new System.Drawing.Point(384, 512);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(423, 13);
-            this.label1.TabIndex = 22;
-            this.label1.Text = "Let op! Deze functie heeft een negatieve invloed op de energiebesparing";
-            this.toolTip1.SetToolTip(this.label1, "Let op! De funktie heeft een negatieve invloed op de energiebesparing");
+            this.label_energyWarning.AutoSize = true;
+            this.label_energyWarning.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label_energyWarning.ForeColor = System.Drawing.Color.Red;
+            this.label_energyWarning.Location = new System.Drawing.Point(384, 512);
+            this.label_energyWarning.Name = "label_energyWarning";
+            this.label_energyWarning.Size = new System.Drawing.Size(423, 13);
+            this.label_energyWarning.TabIndex = 22;
+            this.label_energyWarning.Text = "Let op! Deze functie heeft een negatieve invloed op de energiebesparing";
+            this.toolTipEnergyWarning.SetToolTip(this.label_energyWarning, "Let op! De funktie heeft een negatieve invloed op de energiebesparing");
             //
-            // toolTip1
+            // toolTipEnergyWarning
             //            
-            this.toolTip1.AutomaticDelay = 200;
-            this.toolTip1.IsBalloon = true;
-            this.toolTip1.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Warning;
+            this.toolTipEnergyWarning.AutomaticDelay = 200;
+            this.toolTipEnergyWarning.IsBalloon = true;
+            this.toolTipEnergyWarning.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Warning;
             //
             // cbVerwarmingsprofiel
             //            
@@ -608,7 +608,7 @@ namespace ThermWin
             this.Controls.Add(this.cbPIRgevoelighied);
             this.Controls.Add(this.cbLichtgevoeligheid);
             this.Controls.Add(this.cbVerwarmingsprofiel);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label_energyWarning);
             this.Controls.Add(this.cbInschakelenOpBeweging);
             this.Controls.Add(this.label_inschakelenOpBeweging);
             this.Controls.Add(this.field_CT);
@@ -622,12 +622,12 @@ namespace ThermWin
             this.Controls.Add(this.label_RT);
             this.Controls.Add(this.label_CP);
             this.Controls.Add(this.label_MT);
-            this.Controls.Add(this.linkLabel6);
-            this.Controls.Add(this.linkLabel7);
-            this.Controls.Add(this.linkLabel8);
-            this.Controls.Add(this.linkLabel9);
-            this.Controls.Add(this.linkLabel10);
-            this.Controls.Add(this.linkLabel11);
+            this.Controls.Add(this.unit_RT);
+            this.Controls.Add(this.unit_CT);
+            this.Controls.Add(this.unit_RP);
+            this.Controls.Add(this.unit_CP);
+            this.Controls.Add(this.unit_MT);
+            this.Controls.Add(this.unit_AT);
             this.Controls.Add(this.label_AT);
             this.DoubleBuffered = true;
             this.Margin = new System.Windows.Forms.Padding(0);
@@ -647,12 +647,12 @@ namespace ThermWin
             this.Controls.SetChildIndex(this.labelClockSettings, 0);
             this.Controls.SetChildIndex(this.labelHelp, 0);
             this.Controls.SetChildIndex(this.label_AT, 0);
-            this.Controls.SetChildIndex(this.linkLabel11, 0);
-            this.Controls.SetChildIndex(this.linkLabel10, 0);
-            this.Controls.SetChildIndex(this.linkLabel9, 0);
-            this.Controls.SetChildIndex(this.linkLabel8, 0);
-            this.Controls.SetChildIndex(this.linkLabel7, 0);
-            this.Controls.SetChildIndex(this.linkLabel6, 0);
+            this.Controls.SetChildIndex(this.unit_AT, 0);
+            this.Controls.SetChildIndex(this.unit_MT, 0);
+            this.Controls.SetChildIndex(this.unit_CP, 0);
+            this.Controls.SetChildIndex(this.unit_RP, 0);
+            this.Controls.SetChildIndex(this.unit_CT, 0);
+            this.Controls.SetChildIndex(this.unit_RT, 0);
             this.Controls.SetChildIndex(this.label_MT, 0);
             this.Controls.SetChildIndex(this.label_CP, 0);
             this.Controls.SetChildIndex(this.label_RT, 0);
@@ -666,7 +666,7 @@ namespace ThermWin
             this.Controls.SetChildIndex(this.field_CT, 0);
             this.Controls.SetChildIndex(this.label_inschakelenOpBeweging, 0);
             this.Controls.SetChildIndex(this.cbInschakelenOpBeweging, 0);
-            this.Controls.SetChildIndex(this.label1, 0);
+            this.Controls.SetChildIndex(this.label_energyWarning, 0);
             this.Controls.SetChildIndex(this.cbVerwarmingsprofiel, 0);
             this.Controls.SetChildIndex(this.cbLichtgevoeligheid, 0);
             this.Controls.SetChildIndex(this.cbPIRgevoelighied, 0);
@@ -699,7 +699,7 @@ namespace ThermWin
             label_MT.Font = setFont(label_MT.Font);
             label_RP.Font = setFont(label_RP.Font);
             label_RT.Font = setFont(label_RT.Font);
-            label1.Font = setFont(label1.Font);
+            label_energyWarning.Font = setFont(label_energyWarning.Font);
 
             // Fields, unit labels and combo boxes need the same treatment; a control not listed
             // here keeps its designer font size.
@@ -709,12 +709,12 @@ namespace ThermWin
             field_MT.Font = setFont(field_MT.Font);
             field_RP.Font = setFont(field_RP.Font);
             field_RT.Font = setFont(field_RT.Font);
-            linkLabel6.Font = setFont(linkLabel6.Font);
-            linkLabel7.Font = setFont(linkLabel7.Font);
-            linkLabel8.Font = setFont(linkLabel8.Font);
-            linkLabel9.Font = setFont(linkLabel9.Font);
-            linkLabel10.Font = setFont(linkLabel10.Font);
-            linkLabel11.Font = setFont(linkLabel11.Font);
+            unit_RT.Font = setFont(unit_RT.Font);
+            unit_CT.Font = setFont(unit_CT.Font);
+            unit_RP.Font = setFont(unit_RP.Font);
+            unit_CP.Font = setFont(unit_CP.Font);
+            unit_MT.Font = setFont(unit_MT.Font);
+            unit_AT.Font = setFont(unit_AT.Font);
             label_lichtgevoeligheid.Font = setFont(label_lichtgevoeligheid.Font);
             label_PIRgevoelighied.Font = setFont(label_PIRgevoelighied.Font);
             label_verwarmingsprofiel.Font = setFont(label_verwarmingsprofiel.Font);
@@ -751,12 +751,12 @@ namespace ThermWin
             field_CT.ForeColor = textColor;
             cbInschakelenOpBeweging.ForeColor = textColor;
 
-            linkLabel11.ForeColor = textColor;
-            linkLabel10.ForeColor = textColor;
-            linkLabel9.ForeColor = textColor;
-            linkLabel6.ForeColor = textColor;
-            linkLabel8.ForeColor = textColor;
-            linkLabel7.ForeColor = textColor;
+            unit_AT.ForeColor = textColor;
+            unit_MT.ForeColor = textColor;
+            unit_CP.ForeColor = textColor;
+            unit_RT.ForeColor = textColor;
+            unit_RP.ForeColor = textColor;
+            unit_CT.ForeColor = textColor;
 
         }
 

@@ -16,13 +16,13 @@ namespace ThermWin
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.IContainer components = null;
-        protected LinkLabel linkLabel6;
-        protected LinkLabel linkLabel7;
-        protected LinkLabel linkLabel8;
-        protected LinkLabel linkLabel9;
+        protected LinkLabel label_Time;
+        protected LinkLabel label_Date;
+        protected LinkLabel label_ClockIsEnabled;
+        protected LinkLabel label_ClockType;
         protected LinkLabel field_Time;
         protected LinkLabel field_Date;
-        private LinkLabel label_firmwareVersion;
+        private LinkLabel label_AutomatischUpdate;
         private CheckBox cbAutomatischUpdate;
         private Button cmdGetEeprom;
         private Label label_news;
@@ -50,11 +50,11 @@ namespace ThermWin
         /// </summary>
         private void InitializeComponent()
         {
-            this.label_firmwareVersion = new System.Windows.Forms.LinkLabel();
-            this.linkLabel6 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel7 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel8 = new System.Windows.Forms.LinkLabel();
-            this.linkLabel9 = new System.Windows.Forms.LinkLabel();
+            this.label_AutomatischUpdate = new System.Windows.Forms.LinkLabel();
+            this.label_Time = new System.Windows.Forms.LinkLabel();
+            this.label_Date = new System.Windows.Forms.LinkLabel();
+            this.label_ClockIsEnabled = new System.Windows.Forms.LinkLabel();
+            this.label_ClockType = new System.Windows.Forms.LinkLabel();
             this.field_Time = new System.Windows.Forms.LinkLabel();
             this.field_Date = new System.Windows.Forms.LinkLabel();
             this.cbAutomatischUpdate = new System.Windows.Forms.CheckBox();
@@ -73,76 +73,76 @@ namespace ThermWin
             this.button_SaveSettings.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
             this.button_SaveSettings.TabIndex = 11;
             // 
-            // label_firmwareVersion
+            // label_AutomatischUpdate
             // 
-            this.label_firmwareVersion.BackColor = System.Drawing.Color.Transparent;
-            this.label_firmwareVersion.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.label_firmwareVersion.ForeColor = System.Drawing.Color.Black;
-            this.label_firmwareVersion.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.label_firmwareVersion.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.label_firmwareVersion.LinkColor = System.Drawing.Color.White;
-            this.label_firmwareVersion.Location = new System.Drawing.Point(466, 499);
-            this.label_firmwareVersion.Name = "label_firmwareVersion";
-            this.label_firmwareVersion.Size = new System.Drawing.Size(352, 37);
-            this.label_firmwareVersion.TabIndex = 1;
-            this.label_firmwareVersion.Text = "Automatisch controleren op verbeteringen en nieuws";
+            this.label_AutomatischUpdate.BackColor = System.Drawing.Color.Transparent;
+            this.label_AutomatischUpdate.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label_AutomatischUpdate.ForeColor = System.Drawing.Color.Black;
+            this.label_AutomatischUpdate.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.label_AutomatischUpdate.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.label_AutomatischUpdate.LinkColor = System.Drawing.Color.White;
+            this.label_AutomatischUpdate.Location = new System.Drawing.Point(466, 499);
+            this.label_AutomatischUpdate.Name = "label_AutomatischUpdate";
+            this.label_AutomatischUpdate.Size = new System.Drawing.Size(352, 37);
+            this.label_AutomatischUpdate.TabIndex = 1;
+            this.label_AutomatischUpdate.Text = "Automatisch controleren op verbeteringen en nieuws";
             // 
-            // linkLabel6
+            // label_Time
             // 
-            this.linkLabel6.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel6.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel6.ForeColor = System.Drawing.Color.Black;
-            this.linkLabel6.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel6.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel6.LinkColor = System.Drawing.Color.White;
-            this.linkLabel6.Location = new System.Drawing.Point(466, 277);
-            this.linkLabel6.Name = "linkLabel6";
-            this.linkLabel6.Size = new System.Drawing.Size(182, 31);
-            this.linkLabel6.TabIndex = 1;
-            this.linkLabel6.Text = "Tijd:";
+            this.label_Time.BackColor = System.Drawing.Color.Transparent;
+            this.label_Time.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label_Time.ForeColor = System.Drawing.Color.Black;
+            this.label_Time.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.label_Time.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.label_Time.LinkColor = System.Drawing.Color.White;
+            this.label_Time.Location = new System.Drawing.Point(466, 277);
+            this.label_Time.Name = "label_Time";
+            this.label_Time.Size = new System.Drawing.Size(182, 31);
+            this.label_Time.TabIndex = 1;
+            this.label_Time.Text = "Tijd:";
             // 
-            // linkLabel7
+            // label_Date
             // 
-            this.linkLabel7.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel7.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel7.ForeColor = System.Drawing.Color.Black;
-            this.linkLabel7.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel7.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel7.LinkColor = System.Drawing.Color.White;
-            this.linkLabel7.Location = new System.Drawing.Point(466, 308);
-            this.linkLabel7.Name = "linkLabel7";
-            this.linkLabel7.Size = new System.Drawing.Size(182, 31);
-            this.linkLabel7.TabIndex = 1;
-            this.linkLabel7.Text = "Datum:";
+            this.label_Date.BackColor = System.Drawing.Color.Transparent;
+            this.label_Date.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label_Date.ForeColor = System.Drawing.Color.Black;
+            this.label_Date.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.label_Date.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.label_Date.LinkColor = System.Drawing.Color.White;
+            this.label_Date.Location = new System.Drawing.Point(466, 308);
+            this.label_Date.Name = "label_Date";
+            this.label_Date.Size = new System.Drawing.Size(182, 31);
+            this.label_Date.TabIndex = 1;
+            this.label_Date.Text = "Datum:";
             // 
-            // linkLabel8
+            // label_ClockIsEnabled
             // 
-            this.linkLabel8.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel8.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel8.ForeColor = System.Drawing.Color.Black;
-            this.linkLabel8.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel8.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel8.LinkColor = System.Drawing.Color.White;
-            this.linkLabel8.Location = new System.Drawing.Point(466, 375);
-            this.linkLabel8.Name = "linkLabel8";
-            this.linkLabel8.Size = new System.Drawing.Size(182, 31);
-            this.linkLabel8.TabIndex = 1;
-            this.linkLabel8.Text = "Klokfunctie:";
+            this.label_ClockIsEnabled.BackColor = System.Drawing.Color.Transparent;
+            this.label_ClockIsEnabled.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label_ClockIsEnabled.ForeColor = System.Drawing.Color.Black;
+            this.label_ClockIsEnabled.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.label_ClockIsEnabled.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.label_ClockIsEnabled.LinkColor = System.Drawing.Color.White;
+            this.label_ClockIsEnabled.Location = new System.Drawing.Point(466, 375);
+            this.label_ClockIsEnabled.Name = "label_ClockIsEnabled";
+            this.label_ClockIsEnabled.Size = new System.Drawing.Size(182, 31);
+            this.label_ClockIsEnabled.TabIndex = 1;
+            this.label_ClockIsEnabled.Text = "Klokfunctie:";
             // 
-            // linkLabel9
+            // label_ClockType
             // 
-            this.linkLabel9.BackColor = System.Drawing.Color.Transparent;
-            this.linkLabel9.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.linkLabel9.ForeColor = System.Drawing.Color.Black;
-            this.linkLabel9.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
-            this.linkLabel9.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
-            this.linkLabel9.LinkColor = System.Drawing.Color.White;
-            this.linkLabel9.Location = new System.Drawing.Point(466, 406);
-            this.linkLabel9.Name = "linkLabel9";
-            this.linkLabel9.Size = new System.Drawing.Size(205, 31);
-            this.linkLabel9.TabIndex = 1;
-            this.linkLabel9.Text = "Keuze klokinstelling:";
-            this.linkLabel9.Visible = false;
+            this.label_ClockType.BackColor = System.Drawing.Color.Transparent;
+            this.label_ClockType.Font = new System.Drawing.Font("Verdana", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.label_ClockType.ForeColor = System.Drawing.Color.Black;
+            this.label_ClockType.LinkArea = new System.Windows.Forms.LinkArea(0, 0);
+            this.label_ClockType.LinkBehavior = System.Windows.Forms.LinkBehavior.NeverUnderline;
+            this.label_ClockType.LinkColor = System.Drawing.Color.White;
+            this.label_ClockType.Location = new System.Drawing.Point(466, 406);
+            this.label_ClockType.Name = "label_ClockType";
+            this.label_ClockType.Size = new System.Drawing.Size(205, 31);
+            this.label_ClockType.TabIndex = 1;
+            this.label_ClockType.Text = "Keuze klokinstelling:";
+            this.label_ClockType.Visible = false;
             // 
             // field_Time
             // 
@@ -234,13 +234,13 @@ namespace ThermWin
             this.Controls.Add(this.label_news);
             this.Controls.Add(this.cmdGetEeprom);
             this.Controls.Add(this.cbAutomatischUpdate);
-            this.Controls.Add(this.label_firmwareVersion);
-            this.Controls.Add(this.linkLabel9);
-            this.Controls.Add(this.linkLabel8);
-            this.Controls.Add(this.linkLabel7);
+            this.Controls.Add(this.label_AutomatischUpdate);
+            this.Controls.Add(this.label_ClockType);
+            this.Controls.Add(this.label_ClockIsEnabled);
+            this.Controls.Add(this.label_Date);
             this.Controls.Add(this.field_Date);
             this.Controls.Add(this.field_Time);
-            this.Controls.Add(this.linkLabel6);
+            this.Controls.Add(this.label_Time);
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = "ScreenOverviewControl";
@@ -257,13 +257,13 @@ namespace ThermWin
             this.Controls.SetChildIndex(this.labelBasicSettings, 0);
             this.Controls.SetChildIndex(this.labelClockSettings, 0);
             this.Controls.SetChildIndex(this.labelHelp, 0);
-            this.Controls.SetChildIndex(this.linkLabel6, 0);
+            this.Controls.SetChildIndex(this.label_Time, 0);
             this.Controls.SetChildIndex(this.field_Time, 0);
             this.Controls.SetChildIndex(this.field_Date, 0);
-            this.Controls.SetChildIndex(this.linkLabel7, 0);
-            this.Controls.SetChildIndex(this.linkLabel8, 0);
-            this.Controls.SetChildIndex(this.linkLabel9, 0);
-            this.Controls.SetChildIndex(this.label_firmwareVersion, 0);
+            this.Controls.SetChildIndex(this.label_Date, 0);
+            this.Controls.SetChildIndex(this.label_ClockIsEnabled, 0);
+            this.Controls.SetChildIndex(this.label_ClockType, 0);
+            this.Controls.SetChildIndex(this.label_AutomatischUpdate, 0);
             this.Controls.SetChildIndex(this.cbAutomatischUpdate, 0);
             this.Controls.SetChildIndex(this.cmdGetEeprom, 0);
             this.Controls.SetChildIndex(this.label_news, 0);
@@ -287,11 +287,11 @@ namespace ThermWin
             setMenuDpiScaling();
 
             
-            linkLabel6.Font = setFont(linkLabel6.Font);
-            linkLabel7.Font = setFont(linkLabel7.Font);
-            linkLabel8.Font = setFont(linkLabel8.Font);
-            linkLabel9.Font = setFont(linkLabel9.Font);
-            label_firmwareVersion.Font = setFont(label_firmwareVersion.Font);
+            label_Time.Font = setFont(label_Time.Font);
+            label_Date.Font = setFont(label_Date.Font);
+            label_ClockIsEnabled.Font = setFont(label_ClockIsEnabled.Font);
+            label_ClockType.Font = setFont(label_ClockType.Font);
+            label_AutomatischUpdate.Font = setFont(label_AutomatischUpdate.Font);
 
             field_ClockIsEnabled.Font = setFont(field_ClockIsEnabled.Font);
             field_ClockType.Font = setFont(field_ClockType.Font);
