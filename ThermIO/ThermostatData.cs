@@ -295,9 +295,8 @@ namespace ThermWin
 		{
 			int checksum = 0;
 			int i;
-			int offsetparameterbytes = 6;
 
-			for (i = offsetparameterbytes; i < parameterBytes.Length; i++)
+			for (i = OffsetParameters; i < parameterBytes.Length; i++)
 			{
 				checksum += parameterBytes[i];
 			}
@@ -321,7 +320,7 @@ namespace ThermWin
 			{
 				if (calenderList.Count == 1)
 				{
-					CalendarEntry entry = (CalendarEntry)calenderList[0];
+					CalendarEntry entry = calenderList[0];
 
 					// The day-clock time is hours:minutes packed as (0xC0 | hours) followed by
 					// minutes. For example 450 becomes 0xC7 0x1E.
@@ -382,7 +381,7 @@ namespace ThermWin
 		{
 			int i;
 
-			i = 6;
+			i = OffsetParameters;
 			parameterBytes[i] = (byte)(m_parameters.LightSensitive);
 
 			parameterBytes[i + 0x1] = (byte)(m_parameters.MotionHysteresis);
@@ -448,7 +447,6 @@ namespace ThermWin
 			int i;
 			int checksum;
 			int calcedchecksum;
-			int offsetparameterbytes = 6;
 
 
 			checksum = parameterBytes[0] + (parameterBytes[1] * 0x100);
@@ -459,22 +457,22 @@ namespace ThermWin
 			// apart from Checksum.
 			if (calcedchecksum == checksum)
 			{
-				i = offsetparameterbytes;
+				i = OffsetParameters;
 
-				m_parameters.LightSensitive = (int)parameterBytes[i];
+				m_parameters.LightSensitive = parameterBytes[i];
 
-				m_parameters.MotionHysteresis = (int)parameterBytes[i + 0x1];
-				m_parameters.HeaterOnMin = (int)parameterBytes[i + 0x4];
-				m_parameters.HeaterOffMin = (int)parameterBytes[i + 0x5];
+				m_parameters.MotionHysteresis = parameterBytes[i + 0x1];
+				m_parameters.HeaterOnMin = parameterBytes[i + 0x4];
+				m_parameters.HeaterOffMin = parameterBytes[i + 0x5];
 				m_parameters.ComfPTemp = (decimal)parameterBytes[i + 0x7] / 2;
 
 
-				m_parameters.AlarmSettings = (int)parameterBytes[i + 0x8];
+				m_parameters.AlarmSettings = parameterBytes[i + 0x8];
 				m_parameters.AntiFrostTemp = (decimal)parameterBytes[i + 0x9] / 2;
 				m_parameters.MaxTemp = (decimal)parameterBytes[i + 0xa] / 2;
-				m_parameters.ComfortTime = (int)parameterBytes[i + 0xb];
+				m_parameters.ComfortTime = parameterBytes[i + 0xb];
 				m_parameters.RestTemp = (decimal)parameterBytes[i + 0xc] / 2;
-				m_parameters.RestTime = (int)parameterBytes[i + 0xd];
+				m_parameters.RestTime = parameterBytes[i + 0xd];
 				m_parameters.ComfortTemp = (decimal)parameterBytes[i + 0xe] / 2;
 				m_parameters.ExtendedComfortTime = parameterBytes[i + 0xf];
 
@@ -486,21 +484,18 @@ namespace ThermWin
 		{
 			int i;
 
-			bool n;
-
 			calenderList = new CalendarList();
 
 			i = OffsetClockBlock1;
 			// The first slot being 0xFF 0xFF means no schedule at all, and the list is left empty.
-			n = parameterBytes[i] != 0xff || parameterBytes[i + 1] != 0xff;
-			if (n)
+			if (parameterBytes[i] != 0xff || parameterBytes[i + 1] != 0xff)
 			{
 				usingDayClock = ((parameterBytes[i] >> 6) & 0x3) == 3;
 				if (usingDayClock)
 				{
 					CalendarEntry entry = new CalendarEntry();
-					int nrL = (int)(parameterBytes[i + 1] & 0xFF);
-					int nrH = (int)(parameterBytes[i]	   & 0x3F);
+					int nrL = parameterBytes[i + 1] & 0xFF;
+					int nrH = parameterBytes[i]	   & 0x3F;
 
 					// The hour bits are multiplied by 60, mirroring the hours:minutes packing in
 					// CalendarToBytes.
@@ -516,7 +511,7 @@ namespace ThermWin
 						{
 							CalendarEntry entry = new CalendarEntry();
 
-							int periodType = (int)parameterBytes[index] >> 6;
+							int periodType = parameterBytes[index] >> 6;
 							switch (periodType)
 							{
 								case 0:
@@ -533,9 +528,8 @@ namespace ThermWin
 									// default, Comfort.
 									break;
 							}
-							int Minutes = parameterBytes[index + 1] +
-								((int)(parameterBytes[index] & 0x3F) * 0x100);
-							entry.Minutes = Minutes;
+							entry.Minutes = parameterBytes[index + 1] +
+								((parameterBytes[index] & 0x3F) * 0x100);
 
 							calenderList.Add(entry);
 						}
@@ -777,14 +771,10 @@ namespace ThermWin
 		#region routines
 		public Parameters()
 		{
-			LightSensitive = (int)LIGHTSENSITIVE_MEDIUM;
-			MotionHysteresis = (int)MOTIONHYSTERESIS_MEDIUM;
-			HeaterOnMin = (int)HEATERON_RADIATOREN;
-			HeaterOffMin = (int)HEATEROFF_RADIATOREN;
-			// These overwrite the radiator values set just above with the same numbers, 0x12 and
-			// 0x1E.
-			HeaterOnMin = 18;
-			HeaterOffMin = 30;
+			LightSensitive = LIGHTSENSITIVE_MEDIUM;
+			MotionHysteresis = MOTIONHYSTERESIS_MEDIUM;
+			HeaterOnMin = HEATERON_RADIATOREN;
+			HeaterOffMin = HEATEROFF_RADIATOREN;
 			ComfPTemp = 20.0M;
 			AntiFrostTemp = 1.0M;
 			MaxTemp = 30.0M;
