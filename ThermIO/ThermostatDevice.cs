@@ -69,7 +69,7 @@ namespace ThermWin
 
             // Starts a chained read; each GET_DATA response in ProcessInputReport requests the
             // next chunk.
-            readAddress = 0x4001AA;
+            readAddress = ThermostatData.StartAddressData;
             bytesToRead = 86;
             SendCommand_GetData();
         }
@@ -87,7 +87,7 @@ namespace ThermWin
             ThermostatData.ParametersToBytes();
             ThermostatData.CalendarToBytes();
 
-            writeAddress = 0x4001AA;
+            writeAddress = ThermostatData.StartAddressData;
             bytesToWrite = 86;
             bytesWritten = 0;
 
@@ -103,7 +103,7 @@ namespace ThermWin
 
             // Firmware version 1 keeps the clock deactivation byte at 0x400108 outside the main
             // block, so it is written separately.
-            if (ThermostatData.FirmwareImage.FirmwareVersion == 1)
+            if (ThermostatData.FirmwareImage.FirmwareVersion == ThermostatData.FIRSTWORKINGVERSION)
             {
                 writeAddress = 0x400108;
                 bytesToWrite = 1;
@@ -156,8 +156,8 @@ namespace ThermWin
             IsFlashingNewFirmware = true;
 
             writeAddress = 0x2000;
-            // 24576 bytes fill 0x2000..0x7FFF exactly, the range SendCommand_WriteFlash accepts.
-            bytesToWrite = 24576;
+            // The image fills 0x2000..0x7FFF exactly, the range SendCommand_WriteFlash accepts.
+            bytesToWrite = FirmwareImage.ImageSize;
             bytesWritten = 0;
 
             do
@@ -233,7 +233,7 @@ namespace ThermWin
 
             // Only the parameter window 0x4001AA..0x4001FF and the single byte at 0x400108 are
             // accepted; any other address sends nothing and leaves bytesWritten unchanged.
-            if (writeAddress >= 0x4001AA && writeAddress <= 0x4001FF || writeAddress == 0x400108) 
+            if (writeAddress >= ThermostatData.StartAddressData && writeAddress <= ThermostatData.LastAddressData || writeAddress == 0x400108)
             {
                 // Buffers shorter than 65 bytes use WRITE_DATA, longer ones PROGRAM_DEVICE; the
                 // same split decides between GET_BLID0 and GET_BLID in
@@ -264,7 +264,7 @@ namespace ThermWin
 
             ostr.SetLength(tosend);
 
-            int pbindex = writeAddress - 0x4001AA;
+            int pbindex = writeAddress - ThermostatData.StartAddressData;
             int destindex = ostr.BufferLength - tosend;
 
             // The 0x400108 write carries one byte from ParaByteCLOCK_DEACT_SET and leaves
@@ -335,11 +335,9 @@ namespace ThermWin
 
         public void SendCommand_UnlockConfig(bool unlock)
         {
-            BootLoaderCommands cmd = BootLoaderCommands.UNLOCK_CONFIG;
-
             if (IsFlashingNewFirmware) return;
             ThermostatOutputReport ostr = new ThermostatOutputReport(this);
-            ostr.SetCommand(cmd);
+            ostr.SetCommand(BootLoaderCommands.UNLOCK_CONFIG);
             if (unlock)
             {
                 // Byte 2 carries the lock flag: 0 unlocks, 1 locks.
@@ -372,8 +370,7 @@ namespace ThermWin
             ostr.SetCommand(BootLoaderCommands.GET_EEPROM);
             ostr.SetAddress(LogImage.FirstEmptyByte);
 
-            int contentlen = bytesToRead;
-            contentlen = 4;
+            int contentlen = LogImage.RecordSize;
 
             int maxdata = ostr.BufferLength - ostr.HeaderSizeGetDataCommand;
             if (contentlen > maxdata)
@@ -426,7 +423,7 @@ namespace ThermWin
         //Find the Thermostat Device only with matching VID/PID and correct type
         public static ThermostatDevice GetInstance()
         {
-            return (ThermostatDevice)ThermWin.HIDDevice.FindDevice(
+            return (ThermostatDevice)FindDevice(
                 VID, PID, typeof(ThermostatDevice));
         }
 
@@ -488,7 +485,7 @@ namespace ThermWin
             {
                 // The record's four data bytes sit at fixed report indexes 5..8.
                 case BootLoaderCommands.GET_EEPROM:
-                    Byte[] msgBytes = new Byte[4];
+                    Byte[] msgBytes = new Byte[LogImage.RecordSize];
                     msgBytes[0] = rBytes[5];
                     msgBytes[1] = rBytes[6];
                     msgBytes[2] = rBytes[7];
@@ -503,11 +500,11 @@ namespace ThermWin
                     // Offset into the parameter byte array, taken from the address echoed by the
                     // device rather than from readAddress, so each chunk lands where the device
                     // says it came from.
-                    int addr = oThermIn.GetAddress() - 0x4001AA;
+                    int addr = oThermIn.GetAddress() - ThermostatData.StartAddressData;
                     int csz = oThermIn.GetLength();
                     // The payload sits at the end of the report buffer, so with a 65-byte buffer
                     // and csz 20 the data starts at index 45.
-                    int t = rBytes.Length - csz;
+                    int dataIndex = rBytes.Length - csz;
 
                     // The GET_DATA read walks the 86-byte block from 0x4001AA in chunks of at most
                     // one report's payload, then does a one-byte follow-up read flagged by
@@ -517,7 +514,7 @@ namespace ThermWin
                     {
                         for (int i = 0; i < csz; i++)
                         {
-                            ThermostatData.PutParameterByte(addr + i, rBytes[i + t]);
+                            ThermostatData.PutParameterByte(addr + i, rBytes[i + dataIndex]);
                         }
                         readAddress += csz;
                         bytesToRead -= csz;
@@ -525,7 +522,7 @@ namespace ThermWin
                     }
                     else
                     {
-                        ThermostatData.ParaByteCLOCK_DEACT_SET = rBytes[t];
+                        ThermostatData.ParaByteCLOCK_DEACT_SET = rBytes[dataIndex];
                     }
 
                     if (readAddress == 0x108)
@@ -576,7 +573,7 @@ namespace ThermWin
                 case BootLoaderCommands.GET_BLID:
                     ProcessInputReport_GET_BLID(rBytes);
                     // A firmware version below 1 forces an update unless Icytest is set.
-                    if (ThermostatData.FirmwareImage.FirmwareVersion < 1 && Icytest == false)
+                    if (ThermostatData.FirmwareImage.FirmwareVersion < ThermostatData.FIRSTWORKINGVERSION && Icytest == false)
                     {
                         ThermostatData.MustUpdateFirmware = true;
                     }
@@ -587,7 +584,7 @@ namespace ThermWin
                     p = ThermostatData.Parameters;
                     // Version 1 takes the deactivation hours from the separately read byte, other
                     // versions from ParameterBytes index 12.
-                    if (ThermostatData.FirmwareImage.FirmwareVersion == 1)
+                    if (ThermostatData.FirmwareImage.FirmwareVersion == ThermostatData.FIRSTWORKINGVERSION)
                     {
                         p.WeekClockDeactHours = ThermostatData.ParaByteCLOCK_DEACT_SET;
                     }
@@ -641,7 +638,7 @@ namespace ThermWin
 
                 case BootLoaderCommands.GET_BLID2:
                     ProcessInputReport_GET_BLID2(rBytes);
-                    if (ThermostatData.FirmwareImage.FirmwareVersion < 1 && Icytest == false)
+                    if (ThermostatData.FirmwareImage.FirmwareVersion < ThermostatData.FIRSTWORKINGVERSION && Icytest == false)
                     {
                         ThermostatData.MustUpdateFirmware = true;
                     }
@@ -652,7 +649,7 @@ namespace ThermWin
 
                     p = ThermostatData.Parameters;
 
-                    if (ThermostatData.FirmwareImage.FirmwareVersion == 1)
+                    if (ThermostatData.FirmwareImage.FirmwareVersion == ThermostatData.FIRSTWORKINGVERSION)
                     {
                         p.WeekClockDeactHours = ThermostatData.ParaByteCLOCK_DEACT_SET;
 
@@ -765,13 +762,13 @@ namespace ThermWin
         private static int ProcessInputReport_GET_BLID2(byte[] tirRawBytes)
         {
             int ret = 6;
-            int num = 2;
+            int offset = 2;
 
             // Firmware bytes 0..5 come from report bytes 2..7; GET_BLID3 fills 6..9 and GET_BLID4
             // fills 12..13.
             for (int i = 0; i < ret; i++)
             {
-                ThermostatData.PutFirmwareByte(i, tirRawBytes[i + num]);
+                ThermostatData.PutFirmwareByte(i, tirRawBytes[i + offset]);
             }
             return ret;
         }
@@ -779,11 +776,11 @@ namespace ThermWin
         private static int ProcessInputReport_GET_BLID3(byte[] tirRawBytes)
         {
             int ret = 6;
-            int num = 2;
+            int offset = 2;
 
-            for (int i = 0; i < (ret - num); i++)
+            for (int i = 0; i < (ret - offset); i++)
             {
-                ThermostatData.PutFirmwareByte(i + 6, tirRawBytes[i + num]);
+                ThermostatData.PutFirmwareByte(i + 6, tirRawBytes[i + offset]);
             }
             return ret;
         }
@@ -791,11 +788,11 @@ namespace ThermWin
         private static int ProcessInputReport_GET_BLID4(byte[] tirRawBytes)
         {
             int ret = 4;
-            int num = 2;
+            int offset = 2;
 
-            for (int i = 0; i < (ret - num); i++)
+            for (int i = 0; i < (ret - offset); i++)
             {
-                ThermostatData.PutFirmwareByte(i + 12, tirRawBytes[i + num]);
+                ThermostatData.PutFirmwareByte(i + 12, tirRawBytes[i + offset]);
             }
 
             return ret;
