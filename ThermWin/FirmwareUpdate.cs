@@ -39,14 +39,14 @@ namespace ThermWin
         /// <returns></returns>
         public static string CheckWebForUpdateString()
         {
-			string uri = AssembleStringRequestString();
+			string uri = AssembleNewsRequestString();
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
 			StreamReader sr = null;			
-			string StringReply = "";
+			string reply = "";
 
 			if (!SetProxy(request))
 			{
-				return StringReply;
+				return reply;
 			}
 
 			HttpWebResponse response = null;
@@ -58,14 +58,14 @@ namespace ThermWin
 					sr = new StreamReader(response.GetResponseStream());
 					if (sr != null)
 					{
-						StringReply = sr.ReadToEnd();
+						reply = sr.ReadToEnd();
 						sr.Close();
 					}
 				}
 			}
 			catch (WebException)
 			{
-				StringReply = "";
+				reply = "";
 			}
 			finally
 			{
@@ -74,7 +74,7 @@ namespace ThermWin
 				if (response != null)
 					response.Close();
 			}
-			return StringReply;
+			return reply;
         }
         
         /// <summary>
@@ -105,16 +105,15 @@ namespace ThermWin
 
 		private static string getTAVersion()
 		{
-			int version = 1;
-			return version.ToString() + 0.ToString();
+			return ThermostatData.SoftwareVersionMajor.ToString() + ThermostatData.SoftwareVersionMinor.ToString();
 		}
 
-		private static string AssembleStringRequestString()
+		private static string AssembleNewsRequestString()
 		{
             int langNum = ThermostatData.FirmwareImage.LanguageVersion;
             string versionNum = ThermostatData.FirmwareImage.FirmwareVersionInternet;
             string languagePrefix = getLanguagePrefix(langNum);
-            string uri = homeurl + languagePrefix + "firmware/get-news/ICY3825TT/"
+            string uri = homeurl + languagePrefix + "firmware/get-news/" + ProductName + "/"
                 + ThermostatData.HardwareVersion + "/"
                 + ThermostatData.BootloaderVersion.ToString() + "/"
                 + versionNum + "/" + getTAVersion();  
@@ -150,8 +149,7 @@ namespace ThermWin
 						sr = new StreamReader(response.GetResponseStream());
 						if (sr != null)
 						{
-							string assume = sr.ReadToEnd();
-							newVersionNumber = Convert.ToInt32(assume, 16);
+							newVersionNumber = Convert.ToInt32(sr.ReadToEnd(), 16);
 							sr.Close();
 						}
 					}
@@ -175,28 +173,24 @@ namespace ThermWin
         /// <summary>
         /// Opbouw Url voor CHECK-FOR-UPDATE of GET-UPDATE; bij een ongeldige CRC wordt versie "00" gevraagd
         /// </summary>
-        /// <param name="CheckOrGet"></param>
+        /// <param name="checkOrGet"></param>
         /// <returns></returns>
-		private static string AssembleRequestString(string CheckOrGet)
+		private static string AssembleRequestString(string checkOrGet)
 		{
             if (ThermostatData.FirmwareImage.StoredCRC != ThermostatData.FirmwareImage.CalculatedCRC)
             {
-                return AssembleRequestString(CheckOrGet, "00");
+                return AssembleRequestString(checkOrGet, "00");
             }
-			return AssembleRequestString(CheckOrGet, ThermostatData.FirmwareImage.FirmwareVersionInternet);
+			return AssembleRequestString(checkOrGet, ThermostatData.FirmwareImage.FirmwareVersionInternet);
 		}
 
-		private static string AssembleRequestString(string CheckOrGet, string firmwareVersionInternet)
+		private static string AssembleRequestString(string checkOrGet, string firmwareVersionInternet)
 		{
-            int HardwareVersion = ThermostatData.HardwareVersion;
-            int BootLoaderVersion =ThermostatData.BootloaderVersion;
-
-            int LANguageNum = ThermostatData.FirmwareImage.LanguageVersion;
             // Converts language number to string
-            string languagePrefix = getLanguagePrefix(LANguageNum);
+            string languagePrefix = getLanguagePrefix(ThermostatData.FirmwareImage.LanguageVersion);
 
             // Opbouw URL waarmee updates gedownload kunnen worden.
-            string uri = homeurl + languagePrefix + "firmware/" + CheckOrGet + "/" + ProductName + "/" + HardwareVersion + "/" + BootLoaderVersion + "/" + firmwareVersionInternet +  "/" + getTAVersion();
+            string uri = homeurl + languagePrefix + "firmware/" + checkOrGet + "/" + ProductName + "/" + ThermostatData.HardwareVersion + "/" + ThermostatData.BootloaderVersion + "/" + firmwareVersionInternet +  "/" + getTAVersion();
 
 			return uri;
 		}
@@ -226,7 +220,7 @@ namespace ThermWin
 						br = new BinaryReader(response.GetResponseStream());
 						if (br != null)
 						{
-							image.FirmwareImageBytes = br.ReadBytes(0x6000);
+							image.FirmwareImageBytes = br.ReadBytes(FirmwareImage.ImageSize);
 							br.Close();
 						}
 					}
