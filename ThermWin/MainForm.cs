@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using System.IO.Ports;
 
 namespace ThermWin
 {
@@ -39,8 +38,7 @@ namespace ThermWin
             // Set after InitializeComponent, because the designer code assigns its own Text and
             // would overwrite the title.
             Text = title;
-            bool autoUpdateSettings = Properties.Settings.Default.AutoUpdate;
-            ThermostatData.AutoUpdate = autoUpdateSettings;
+            ThermostatData.AutoUpdate = Properties.Settings.Default.AutoUpdate;
 
             // Leaves m_thermDevice null when no thermostat is found.
             CheckIfThermostatPresent();
@@ -264,12 +262,12 @@ namespace ThermWin
         [STAThread]
         public static void Main(String[] args)
         {
-            bool fReleased;
-            // A Local\ mutex limits the app to one instance per session. fReleased is true only
+            bool createdNew;
+            // A Local\ mutex limits the app to one instance per session. createdNew is true only
             // for the process that created it. The static field keeps it referenced for the whole
             // run.
-            singleInstanceMutex = new System.Threading.Mutex(false, "Local\\ICYMutex$$$", out fReleased);
-            if (fReleased) {
+            singleInstanceMutex = new System.Threading.Mutex(false, "Local\\ICYMutex$$$", out createdNew);
+            if (createdNew) {
                 // Exactly one argument, equal to "TIGER" (case-sensitive), enables the Icytest
                 // variant. Anything else runs the normal variant.
                 if (args.Length == 1)
