@@ -78,17 +78,17 @@ namespace ThermWin
             {
                 xInMinutes = (double)(calendarCoordinate.X) / pixPerMinuteX;
                 // Clamp to the start of the day's last 10-minute slot, which is 1430.
-                if (xInMinutes >= (24 * 60)) xInMinutes = (24 * 60) - 10; // one slot before
+                if (xInMinutes >= (24 * 60)) xInMinutes = (24 * 60) - CalendarEntry.MinuteResolution; // one slot before
             }
             // Days are clamped to 0..6 whatever NumberOfDays is set to.
             int day = (int)(calendarCoordinate.Y / pixPerDayY);
             if (day < 0) day = 0;
             else if (day > 6) day = 6;
             int minutes = (int)xInMinutes + day * (24 * 60);
-            if (minutes > (24 * 7 * 60))
-                minutes = 24 * 7 * 60;
+            if (minutes > CalendarEntry.MaxMinutes)
+                minutes = CalendarEntry.MaxMinutes;
             // Round to the nearest 10 minutes, e.g. 1234 becomes 1230 and 1235 becomes 1240.
-            minutes = ((minutes + 5) / 10) * 10;
+            minutes = ((minutes + 5) / CalendarEntry.MinuteResolution) * CalendarEntry.MinuteResolution;
             return minutes;
         }
 

@@ -800,8 +800,8 @@ namespace ThermWin
                 {
                     // The field shows minutes, ten per ComfortTime unit; its maximum of 990 allows
                     // ComfortTime up to 99.
-                    field_CP.Value = (int)m_parameters.ComfortTime * 10;
-                    field_RP.Value = (int)m_parameters.RestTime;
+                    field_CP.Value = m_parameters.ComfortTime * 10;
+                    field_RP.Value = m_parameters.RestTime;
                 }
                 catch (ArgumentOutOfRangeException)
                 {

@@ -4,7 +4,6 @@ namespace ThermWin
 	using System.Windows.Forms;
 	using System.ComponentModel;
 	using System.Drawing;
-	using ThermIO;
 	using System.Collections.Generic;
 
 	public class ScreenDayClockControl : ScreenControl
@@ -316,7 +315,6 @@ namespace ThermWin
 		{
 			// Must be false, or the default drag cursor would replace the one set below.
 			e.UseDefaultCursors = false;
-			TimeSlotControl tsc = (TimeSlotControl)sender;
 
 			// set custom cursor
 			Cursor.Current = ClockCalendarControl.TimeSlotTypeToCursor(this.timeSlotType);

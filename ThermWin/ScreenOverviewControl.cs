@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using ThermWin;
-using ThermIO;
 
 namespace ThermWin
 {
@@ -320,7 +318,6 @@ namespace ThermWin
 
             label_news.ForeColor = textColor;
 
-            MainForm main = (MainForm)this.ParentForm;
             // The memory dump button appears only when the skin is set with icytest.
             cmdGetEeprom.Visible = icytest;
         }
